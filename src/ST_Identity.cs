@@ -25,10 +25,11 @@ namespace SOLLARA.ST_ExamBiz
 
 			// 通过cookie初始化角色
 			HttpCookie authCookie = HttpContext.Current.Request.Cookies["ST_Rights"];			
-			if(authCookie != null)
+			FormsAuthenticationTicket ticket = authCookie == null ? null : FormsAuthentication.Decrypt(authCookie.Value);
+			if(ticket != null && !ticket.Expired)
 			{
 				// 获取用户数据
-				string roles = FormsAuthentication.Decrypt(authCookie.Value).UserData;
+				string roles = ticket.UserData;
 				
 				if(roles != null && roles.Trim() != string.Empty)
 				{

@@ -4,6 +4,7 @@ namespace SOLLARA.ST_ExamBiz.Tests
 	using System.IO;
 	using System.Web;
 	using System.Web.Hosting;
+	using System.Web.Security;
 	using Xunit;
 
 	public class ST_IdentityTests
@@ -17,6 +18,11 @@ namespace SOLLARA.ST_ExamBiz.Tests
 				identity.Roles = roles;
 				identity.Save();
 				return HttpContext.Current.Response.Cookies["ST_Rights"].Value;
+			}
+
+			public string ST_Expired(string roles)
+			{
+				return FormsAuthentication.Encrypt(new FormsAuthenticationTicket(1, "ann", DateTime.Now.AddMinutes(-70), DateTime.Now.AddMinutes(-10), false, roles, "/"));
 			}
 
 			public string ST_Read(string cookie)
@@ -55,6 +61,8 @@ namespace SOLLARA.ST_ExamBiz.Tests
 			string cookie = host.ST_SignIn("ann", 7, "User");
 			Assert.Equal("ann|7|User|True", host.ST_Read(cookie));
 			Assert.Equal("|0||False", host.ST_Read(null));
+			Assert.Equal("|0||False", host.ST_Read(host.ST_Expired("User|ann|7|")));
+			Assert.Equal("|0||False", host.ST_Read(Convert.ToBase64String(new byte[Convert.FromBase64String(cookie).Length])));
 		}
 
 		[Fact]
