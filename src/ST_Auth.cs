@@ -16,11 +16,11 @@ namespace SOLLARA.ST_ExamBiz
 	/// </summary>
 	public class ST_Auth
 	{
-		private string st_SqlString;
+		private string st_ConnString;
 
 		public ST_Auth()
 		{
-			st_SqlString = ConfigurationSettings.AppSettings["ConnString"];
+			st_ConnString = ConfigurationSettings.AppSettings["ConnString"];
 		}
 		private static SqlParameter ST_MakeParam(string name,string value)
 		{
@@ -35,7 +35,7 @@ namespace SOLLARA.ST_ExamBiz
 
 			ST_SqlString = "select st_userid from sT_Users where st_name=@st_name and st_pass=@st_pass";
 			
-			ST_UserIdobject = Microsoft.ApplicationBlocks.Data.SqlHelper.ExecuteScalar(st_SqlString,CommandType.Text,ST_SqlString,ST_MakeParam("@st_name",st_name),ST_MakeParam("@st_pass",st_pass));
+			ST_UserIdobject = Microsoft.ApplicationBlocks.Data.SqlHelper.ExecuteScalar(st_ConnString,CommandType.Text,ST_SqlString,ST_MakeParam("@st_name",st_name),ST_MakeParam("@st_pass",st_pass));
 
 			if(ST_UserIdobject != null && ST_UserIdobject.ToString() != "")
 			{
@@ -51,7 +51,7 @@ namespace SOLLARA.ST_ExamBiz
 			string[] rolestring = new string[1];
 			
 			ST_SqlString = "select st_type from ST_Users where st_name=@st_name";
-			object ST_LoginTypeobject = Microsoft.ApplicationBlocks.Data.SqlHelper.ExecuteScalar(st_SqlString,CommandType.Text,ST_SqlString,ST_MakeParam("@st_name",st_name));
+			object ST_LoginTypeobject = Microsoft.ApplicationBlocks.Data.SqlHelper.ExecuteScalar(st_ConnString,CommandType.Text,ST_SqlString,ST_MakeParam("@st_name",st_name));
 			if (ST_LoginTypeobject != null && ST_LoginTypeobject.ToString() != "0")
 			{
 				rolestring[0] = ST_LoginTypeobject.ToString();		
@@ -64,7 +64,7 @@ namespace SOLLARA.ST_ExamBiz
 			string ST_SqlString;
 			ST_SqlString = "select st_id from sT_Users where st_name=@st_name";
 
-			object ST_LoginIDobject = Microsoft.ApplicationBlocks.Data.SqlHelper.ExecuteScalar(st_SqlString,CommandType.Text,ST_SqlString,ST_MakeParam("@st_name",st_name));
+			object ST_LoginIDobject = Microsoft.ApplicationBlocks.Data.SqlHelper.ExecuteScalar(st_ConnString,CommandType.Text,ST_SqlString,ST_MakeParam("@st_name",st_name));
 
 			if(ST_LoginIDobject != null && ST_LoginIDobject.ToString() != "0")
 				return int.Parse(ST_LoginIDobject.ToString());

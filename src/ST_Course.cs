@@ -16,11 +16,11 @@ namespace SOLLARA.ST_ExamBiz
 	/// </summary>
 	public class ST_Course
 	{
-		private string st_SqlString;
+		private string st_ConnString;
 
 		public ST_Course()
 		{
-			st_SqlString = ConfigurationSettings.AppSettings["ConnString"];
+			st_ConnString = ConfigurationSettings.AppSettings["ConnString"];
 		}
 
 		private static SqlParameter ST_MakeParam(string name,string value)
@@ -32,21 +32,21 @@ namespace SOLLARA.ST_ExamBiz
 		{
 			string ST_SqlString; 
 			ST_SqlString = "insert ST_CourseInfo(ST_CourseName) values(@ST_CourseName)";
-			Microsoft.ApplicationBlocks.Data.SqlHelper.ExecuteNonQuery(st_SqlString,CommandType.Text,ST_SqlString,ST_MakeParam("@ST_CourseName",ST_CourseName));
+			Microsoft.ApplicationBlocks.Data.SqlHelper.ExecuteNonQuery(st_ConnString,CommandType.Text,ST_SqlString,ST_MakeParam("@ST_CourseName",ST_CourseName));
 		}
 		public void ST_UpdateCourseInfo(string ST_CourseName,int ST_CourseID)
 		{
 			string ST_SqlString;
 
 			ST_SqlString = "update ST_CourseInfo set ST_CourseName=@ST_CourseName where ST_CourseID=" + ST_CourseID;
-			Microsoft.ApplicationBlocks.Data.SqlHelper.ExecuteNonQuery(st_SqlString,CommandType.Text,ST_SqlString,ST_MakeParam("@ST_CourseName",ST_CourseName));
+			Microsoft.ApplicationBlocks.Data.SqlHelper.ExecuteNonQuery(st_ConnString,CommandType.Text,ST_SqlString,ST_MakeParam("@ST_CourseName",ST_CourseName));
 		}
 		public void ST_DeleteCourseInfo(int ST_CourseID)
 		{
 			string ST_SqlString;
 
 			ST_SqlString = "update ST_CourseInfo set ST_IsDeleted=1 where  ST_CourseID=" + ST_CourseID;
-			Microsoft.ApplicationBlocks.Data.SqlHelper.ExecuteNonQuery(st_SqlString,CommandType.Text,ST_SqlString);
+			Microsoft.ApplicationBlocks.Data.SqlHelper.ExecuteNonQuery(st_ConnString,CommandType.Text,ST_SqlString);
 		}
 		public DataSet ST_GetCourseInfo(int ST_CourseID)
 		{
@@ -54,7 +54,7 @@ namespace SOLLARA.ST_ExamBiz
 			DataSet ds;
 
 			ST_SqlString = "select * from ST_CourseInfo where ST_IsDeleted=0 and ST_CourseID=" + ST_CourseID;
-			ds = Microsoft.ApplicationBlocks.Data.SqlHelper.ExecuteDataset(st_SqlString,CommandType.Text,ST_SqlString);
+			ds = Microsoft.ApplicationBlocks.Data.SqlHelper.ExecuteDataset(st_ConnString,CommandType.Text,ST_SqlString);
 
 			return ds;
 		}
@@ -64,7 +64,7 @@ namespace SOLLARA.ST_ExamBiz
 			DataSet ds;
 
 			ST_SqlString = "select * from ST_CourseInfo where ST_IsDeleted=0";
-			ds = Microsoft.ApplicationBlocks.Data.SqlHelper.ExecuteDataset(st_SqlString,CommandType.Text,ST_SqlString);
+			ds = Microsoft.ApplicationBlocks.Data.SqlHelper.ExecuteDataset(st_ConnString,CommandType.Text,ST_SqlString);
 
 			return ds;
 		}

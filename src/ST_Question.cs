@@ -16,11 +16,11 @@ namespace SOLLARA.ST_ExamBiz
 	/// </summary>
 	public class ST_Question
 	{
-		private string st_SqlString;
+		private string st_ConnString;
 
 		public ST_Question()
 		{
-			st_SqlString = ConfigurationSettings.AppSettings["ConnString"];
+			st_ConnString = ConfigurationSettings.AppSettings["ConnString"];
 		}
 
 		private static SqlParameter ST_MakeParam(string name,string value)
@@ -33,7 +33,7 @@ namespace SOLLARA.ST_ExamBiz
 			string ST_SqlString;
 
 			ST_SqlString = "insert ST_QuestionInfo(ST_QuestionDes,ST_Answer1,ST_Answer2,ST_Answer3,ST_Answer4,ST_RightAnswer,ST_CourseID) values(@ST_QuestionDes,@ST_Answer1,@ST_Answer2,@ST_Answer3,@ST_Answer4,@ST_RightAnswer,'" + ST_CourseID + "')"; 
-			Microsoft.ApplicationBlocks.Data.SqlHelper.ExecuteNonQuery(st_SqlString,CommandType.Text,ST_SqlString,
+			Microsoft.ApplicationBlocks.Data.SqlHelper.ExecuteNonQuery(st_ConnString,CommandType.Text,ST_SqlString,
 				ST_MakeParam("@ST_QuestionDes",ST_QuestionDes),
 				ST_MakeParam("@ST_Answer1",ST_Answer1),
 				ST_MakeParam("@ST_Answer2",ST_Answer2),
@@ -46,7 +46,7 @@ namespace SOLLARA.ST_ExamBiz
 			string ST_SqlString;
 
 			ST_SqlString = "update ST_QuestionInfo set ST_QuestionDes=@ST_QuestionDes,ST_Answer1=@ST_Answer1,ST_Answer2=@ST_Answer2,ST_Answer3=@ST_Answer3,ST_Answer4=@ST_Answer4,ST_RightAnswer=@ST_RightAnswer,ST_CourseID=" + ST_CourseID + " where ST_QuestionID=" + ST_QuestionID; 
-			Microsoft.ApplicationBlocks.Data.SqlHelper.ExecuteNonQuery(st_SqlString,CommandType.Text,ST_SqlString,
+			Microsoft.ApplicationBlocks.Data.SqlHelper.ExecuteNonQuery(st_ConnString,CommandType.Text,ST_SqlString,
 				ST_MakeParam("@ST_QuestionDes",ST_QuestionDes),
 				ST_MakeParam("@ST_Answer1",ST_Answer1),
 				ST_MakeParam("@ST_Answer2",ST_Answer2),
@@ -59,7 +59,7 @@ namespace SOLLARA.ST_ExamBiz
 			string ST_SqlString;
 
 			ST_SqlString = "update ST_QuestionInfo set ST_IsDeleted=1 where  ST_QuestionID=" + ST_QuestionID; 
-			Microsoft.ApplicationBlocks.Data.SqlHelper.ExecuteNonQuery(st_SqlString,CommandType.Text,ST_SqlString);
+			Microsoft.ApplicationBlocks.Data.SqlHelper.ExecuteNonQuery(st_ConnString,CommandType.Text,ST_SqlString);
 		}
 		public DataSet ST_GetAllQuestionInfo(int ST_CourseID)
 		{
@@ -67,7 +67,7 @@ namespace SOLLARA.ST_ExamBiz
 			DataSet ds;
 
 			ST_SqlString = "select * from ST_QuestionInfo where ST_IsDeleted=0 and ST_CourseID=" + ST_CourseID;
-			ds = Microsoft.ApplicationBlocks.Data.SqlHelper.ExecuteDataset(st_SqlString,CommandType.Text,ST_SqlString);
+			ds = Microsoft.ApplicationBlocks.Data.SqlHelper.ExecuteDataset(st_ConnString,CommandType.Text,ST_SqlString);
 
 			return ds;
 		}
@@ -77,7 +77,7 @@ namespace SOLLARA.ST_ExamBiz
 			DataSet ds;
 
 			ST_SqlString = "select top 10 * from ST_QuestionInfo where ST_IsDeleted=0 and ST_CourseID=" + ST_CourseID + " order by newid()";
-			ds = Microsoft.ApplicationBlocks.Data.SqlHelper.ExecuteDataset(st_SqlString,CommandType.Text,ST_SqlString);
+			ds = Microsoft.ApplicationBlocks.Data.SqlHelper.ExecuteDataset(st_ConnString,CommandType.Text,ST_SqlString);
 
 			return ds;
 		}
@@ -87,7 +87,7 @@ namespace SOLLARA.ST_ExamBiz
 			DataSet ds;
 
 			ST_SqlString = "select * from ST_QuestionInfo where ST_IsDeleted=0 and ST_QuestionID=" + ST_QuestionID;
-			ds = Microsoft.ApplicationBlocks.Data.SqlHelper.ExecuteDataset(st_SqlString,CommandType.Text,ST_SqlString);
+			ds = Microsoft.ApplicationBlocks.Data.SqlHelper.ExecuteDataset(st_ConnString,CommandType.Text,ST_SqlString);
 
 			return ds;
 		}
@@ -97,7 +97,7 @@ namespace SOLLARA.ST_ExamBiz
 			DataSet ds;
 
 			ST_SqlString = "select * from ST_QuestionInfo where ST_IsDeleted=0";
-			ds = Microsoft.ApplicationBlocks.Data.SqlHelper.ExecuteDataset(st_SqlString,CommandType.Text,ST_SqlString);
+			ds = Microsoft.ApplicationBlocks.Data.SqlHelper.ExecuteDataset(st_ConnString,CommandType.Text,ST_SqlString);
 
 			return ds;
 		}

@@ -16,11 +16,11 @@ namespace SOLLARA.ST_ExamBiz
 	/// </summary>
 	public class ST_User
 	{
-		private string st_SqlString;
+		private string st_ConnString;
 
 		public ST_User()
 		{
-			st_SqlString = ConfigurationSettings.AppSettings["ConnString"];
+			st_ConnString = ConfigurationSettings.AppSettings["ConnString"];
 		}
 		private static SqlParameter ST_MakeParam(string name,string value)
 		{
@@ -32,7 +32,7 @@ namespace SOLLARA.ST_ExamBiz
 			object ST_IdObject;
 
 			ST_SqlString = "insert ST_Users(ST_Name,ST_Pass,ST_Type) values(@ST_Name,@ST_Pass,'User');select scope_identity();";
-			ST_IdObject = Microsoft.ApplicationBlocks.Data.SqlHelper.ExecuteScalar(st_SqlString,CommandType.Text,ST_SqlString,ST_MakeParam("@ST_Name",ST_Name),ST_MakeParam("@ST_Pass",ST_Pass));
+			ST_IdObject = Microsoft.ApplicationBlocks.Data.SqlHelper.ExecuteScalar(st_ConnString,CommandType.Text,ST_SqlString,ST_MakeParam("@ST_Name",ST_Name),ST_MakeParam("@ST_Pass",ST_Pass));
 
 			ST_Userid = int.Parse(ST_IdObject.ToString());
 		}
@@ -42,7 +42,7 @@ namespace SOLLARA.ST_ExamBiz
 			object ST_UserCountobject;
 
 			ST_SqlString = "select count(ST_Userid) from ST_Users where ST_Name=@ST_Name";
-			ST_UserCountobject = Microsoft.ApplicationBlocks.Data.SqlHelper.ExecuteScalar(st_SqlString,CommandType.Text,ST_SqlString,ST_MakeParam("@ST_Name",ST_Name));
+			ST_UserCountobject = Microsoft.ApplicationBlocks.Data.SqlHelper.ExecuteScalar(st_ConnString,CommandType.Text,ST_SqlString,ST_MakeParam("@ST_Name",ST_Name));
 
 			if(ST_UserCountobject != null && ST_UserCountobject.ToString() != "0")
 			{
@@ -58,7 +58,7 @@ namespace SOLLARA.ST_ExamBiz
 			string ST_SqlString;
 
 			ST_SqlString = "update ST_Users set ST_Pass=@ST_Pass where ST_UserID=" + ST_UserID;
-			Microsoft.ApplicationBlocks.Data.SqlHelper.ExecuteNonQuery(st_SqlString,CommandType.Text,ST_SqlString,ST_MakeParam("@ST_Pass",ST_Pass));
+			Microsoft.ApplicationBlocks.Data.SqlHelper.ExecuteNonQuery(st_ConnString,CommandType.Text,ST_SqlString,ST_MakeParam("@ST_Pass",ST_Pass));
 		}
 		public DataSet ST_GetUserInfo(int ST_UserID)
 		{
@@ -66,7 +66,7 @@ namespace SOLLARA.ST_ExamBiz
 			DataSet ds;
 
 			ST_SqlString = "select * from ST_Users where ST_UserID=" + ST_UserID;
-			ds = Microsoft.ApplicationBlocks.Data.SqlHelper.ExecuteDataset(st_SqlString,CommandType.Text,ST_SqlString);
+			ds = Microsoft.ApplicationBlocks.Data.SqlHelper.ExecuteDataset(st_ConnString,CommandType.Text,ST_SqlString);
 
 			return ds;
 		}
